@@ -1,0 +1,7 @@
+public enum DecisionTypes
+{
+    Advance,
+    Investigate,
+    Attack,
+    Retreat
+}

@@ -1,0 +1,7 @@
+public enum InteractionTypes
+{
+    None,
+    Place,
+    Repair,
+    Reap
+}

@@ -1,0 +1,7 @@
+public enum PlaceableTypes
+{
+    None,
+    Harvester,
+    Turret,
+    Wall
+}
