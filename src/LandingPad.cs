@@ -57,6 +57,7 @@ public class LandingPad : MonoBehaviour
 
     public void Landing()
     {
+        GameManager.Interactable = false;
         ThrusterEffect.Play();
         GameManager.Retreat();
         StartCoroutine(ThrusterDestruction());
@@ -69,10 +70,12 @@ public class LandingPad : MonoBehaviour
     {
         GameManager.StopRetreat();
         ThrusterEffect.Stop();
+        GameManager.Interactable = true;
     }
 
     public void Launching()
     {
+        GameManager.Interactable = false;
         ThrusterEffect.Play();
         GameManager.Retreat();
         StartCoroutine(ThrusterDestruction());
