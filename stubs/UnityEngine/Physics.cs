@@ -44,20 +44,22 @@ namespace UnityEngine
 
             foreach (BoxCollider c in Colliders(layerMask))
             {
+                N.Vector3 min = c.Min;
+                N.Vector3 max = c.Max;
                 float near = 0;
                 float far = maxDistance;
                 for (int i = 0; i < 3; i++)
                 {
                     // Along an axis the ray does not move, the slab is either always or never crossed.
-                    float a = (c.Min[i] - halfExtents[i] - origin[i]) / direction[i];
-                    float b = (c.Max[i] + halfExtents[i] - origin[i]) / direction[i];
+                    float a = (min[i] - halfExtents[i] - origin[i]) / direction[i];
+                    float b = (max[i] + halfExtents[i] - origin[i]) / direction[i];
                     near = float.MaxNumber(near, float.MinNumber(a, b));
                     far = float.MinNumber(far, float.MaxNumber(a, b));
                 }
 
                 if (near <= far)
                 {
-                    hits.Add(new RaycastHit { point = N.Vector3.Clamp(origin + direction * near, c.Min, c.Max), transform = c.transform });
+                    hits.Add(new RaycastHit { point = N.Vector3.Clamp(origin + direction * near, min, max), transform = c.transform });
                 }
             }
             return hits.ToArray();
