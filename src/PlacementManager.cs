@@ -23,8 +23,7 @@ public class PlacementManager : MonoBehaviour
         Vector3 farAway = Vector3.up * 1000;
         Quaternion rotationOffset = Quaternion.Euler(Vector3.up * placementRotation);
 
-        // Only Turret and Wall have entries. Lookups must use one of them, or None before any
-        // lookup.
+        // Only Turret and Wall have entries. Update hides every ghost for any other selection.
         placementObjects.Add(new Tuple<PlaceableTypes, bool>(PlaceableTypes.Turret, true), Instantiate(GameManager.TurretPrefab, farAway, rotationOffset));
         placementObjects.Add(new Tuple<PlaceableTypes, bool>(PlaceableTypes.Turret, false), Instantiate(GameManager.TurretNopePrefab, farAway, rotationOffset));
         placementObjects.Add(new Tuple<PlaceableTypes, bool>(PlaceableTypes.Wall, true), Instantiate(GameManager.WallPrefab, farAway, rotationOffset));
@@ -46,7 +45,7 @@ public class PlacementManager : MonoBehaviour
         }
 
         // The box size always comes from the valid variant's collider.
-        GameObject selectedPlacementPrefab = placementObjects[new Tuple<PlaceableTypes, bool>(selectedPlacement, true)];
+        placementObjects.TryGetValue(new Tuple<PlaceableTypes, bool>(selectedPlacement, true), out GameObject selectedPlacementPrefab);
         
         if (selectedPlacementPrefab == null)
         {

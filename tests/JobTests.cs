@@ -79,6 +79,10 @@ public class JobTests : SceneTests
     [Fact]
     public void PlacingATurretPaysItsCostAndSpawnsItOnTheGround()
     {
+        // A level loaded after a landing starts interactable, with the default choice.
+        GameManager.Interactable = true;
+        scene = new Scene();
+        Driver.Step(0.02f);
         GameManager.LandingPad.StopLanding();
         GameManager.PlacementManager.selectedPlacement = PlaceableTypes.Turret;
         Click(20, 10);
