@@ -118,7 +118,7 @@ public class Attack : MonoBehaviour
         if (targets.Count > 0 && myParticleSystem != null)
         {
             // Only ranged attacks aim the particles, at the single nearest target.
-            if (attackType == AttackType.Ranged)
+            if (attackType == AttackType.Ranged && targets[0] != null)
             {
                 myParticleSystem.transform.LookAt(targets[0].transform.position);
             }
