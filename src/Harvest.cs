@@ -35,12 +35,13 @@ public class Harvest : MonoBehaviour
         float currentDuration = 0.0f;
         float currentInterp = 0.0f;
 
+        Vector3 start = transform.forward;
         transform.LookAt(destination);
         Vector3 target = transform.forward;
 
         while (currentInterp <= 1.0f)
         {
-            transform.forward = Vector3.Lerp(transform.forward, target, currentInterp);
+            transform.forward = Vector3.Lerp(start, target, currentInterp);
             yield return null;
 
             currentDuration += Time.deltaTime;
