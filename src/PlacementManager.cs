@@ -168,14 +168,14 @@ public class PlacementManager : MonoBehaviour
 
         if (type == PlaceableTypes.None) return null;
 
-        GameObject selectedPlacement = placementObjects[new Tuple<PlaceableTypes, bool>(type, placeable)];
+        GameObject placementObject = placementObjects[new Tuple<PlaceableTypes, bool>(type, placeable)];
 
-        if (selectedPlacement != null)
+        if (placementObject != null)
         {
-            selectedPlacement.SetActive(true);
+            placementObject.SetActive(true);
         }
 
-        return selectedPlacement;
+        return placementObject;
     }
 
     public GameObject GetPlacementObject(PlaceableTypes type, bool placeable)
